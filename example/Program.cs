@@ -55,11 +55,13 @@ static class Program
 					Engine.Step(Frame);
 				return;
 			case "key":
-				if (Enum.TryParse(arg, out KeyCode key))
-					Engine.Step(Frame, key);
-				else
+				if (!Enum.TryParse(arg, out KeyCode key))
+				{
 					Console.WriteLine("no key " + arg);
-				return;
+					return;
+				}
+				Engine.Step(Frame, key);
+				break;
 			case "touch":
 				var target = GameObject.Find(arg ?? "")?.GetComponent<Collider>();
 				if (target == null || playerCar == null || !playerCar.activeSelf)
