@@ -153,13 +153,13 @@ public class GamePlay : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// iTween oncomplete target. Both tweens name it, so it can run twice. The "+ 1" is applied
-	/// only to the displayed seconds, so 01:59 shows as 01:60.
+	/// iTween oncomplete target. Both tweens name it, so it can run twice. It shows the time that
+	/// was counted, then hides the car.
 	/// </summary>
 	void DisablePlayer() {
 	
 	
-		finalTime.text = System.String.Format("{0:00}:{1:00}",ChangingMinutes,ChangingSeconds + 1);
+		finalTime.text = System.String.Format("{0:00}:{1:00}",EndMinutes,EndSeconds);
 		playerCar.SetActive (false);
 
 	}
@@ -331,7 +331,6 @@ public class GamePlay : MonoBehaviour {
 		
 		//level finished
 		if (colt.gameObject.name == "Level_Finish") {
-			playerCar.SetActive(false);
 			energyBar.enabled = false;
 			Soundmanager.Static.Playclapsound();
 			// Capture the end time before stopTimer halts the counting in Update.

@@ -419,9 +419,15 @@ public class LevelSelect : MonoBehaviour {
 	}
 
 	void onClickLeaderboard () {
-
-
-
+		if (!Social.localUser.authenticated) {
+			Social.localUser.Authenticate ((bool success) =>
+				{
+					if (success) {
+						Social.ShowLeaderboardUI();
+					}
+				});
+		}
+		else Social.ShowLeaderboardUI ();
 	}
 
 	void onClickLevel1 () {

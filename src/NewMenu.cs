@@ -115,8 +115,9 @@ public class NewMenu : MonoBehaviour
 			buttonOffCam.gameObject.SetActive (true);
 		}
 
-		// The sign-in buttons are set only here and in onClickSignOut. The onClickSignIn callback
-		// only logs.
+		// Social.* goes through Google Play Games from here on.
+		PlayGamesPlatform.Activate ();
+		// The sign-in buttons are set here, on a successful sign-in and in onClickSignOut.
 		if (Social.localUser.authenticated) {
 			signinButton.SetActive (false);
 			signoutButton.SetActive (true);
@@ -346,6 +347,8 @@ public class NewMenu : MonoBehaviour
 		{	
 			if (success) {
 				Debug.Log ("Signed in successfully");
+				signinButton.SetActive (false);
+				signoutButton.SetActive (true);
 			} 
 			else {
 				Debug.Log ("Failed to sign in");

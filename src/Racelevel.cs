@@ -25,7 +25,7 @@ public class Racelevel : MonoBehaviour {
 	public GameObject kgfMapsystem, characterCheering;
 
 	/// <summary>
-	/// Starts true, so the timer stays still until something else clears it.
+	/// Cleared in Start, so the timer runs from the race's start until the finish line.
 	/// </summary>
 	public bool stopTimer = true;
 
@@ -35,6 +35,7 @@ public class Racelevel : MonoBehaviour {
 		// Removes the cheering character 15 seconds after the scene starts. This also ends the
 		// chance of the collision in OnCollisionEnter.
 		Destroy (characterCheering, 15);
+		stopTimer = false;
 
 		int nextButtonOn = PlayerPrefs.GetInt ("nextButton");
 		if (nextButtonOn == 1) {
@@ -100,6 +101,7 @@ public class Racelevel : MonoBehaviour {
 					nextButton.SetActive (true);
 					finalPostion.text = "1st";
 					PlayerPrefs.SetString ("Level5Time", timeFormat);
+					PlayerPrefs.SetInt ("RaceWins", PlayerPrefs.GetInt ("RaceWins") + 1);
 					// Truncated to whole seconds, then multiplied by 1000. For example, 83.7 s
 					// becomes 83, which is reported as 83000.
 					long realscore = (long)timer;

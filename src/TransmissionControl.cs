@@ -100,7 +100,12 @@ public class TransmissionControl : MonoBehaviour {
         if (levelName == "Level4") {
             Application.LoadLevel ("Level5");
         }
-
+        if (levelName == "Level5") {
+            Application.LoadLevel ("Level6");
+        }
+        if (levelName == "Level6") {
+            Application.LoadLevel ("Level7");
+        }
 
         if (levelName == "Level7") {
             Application.LoadLevel ("Level8");
