@@ -13,11 +13,7 @@ namespace GooglePlayGames
 		public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
 		readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 
-		public static PlayGamesPlatform Activate()
-		{
-			Social.Active = Instance;
-			return Instance;
-		}
+		public static void Activate() => Social.Active = Instance;
 
 		public ILocalUser localUser => this;
 		public bool authenticated { get; private set; }
