@@ -144,9 +144,9 @@ public class GamePlay : MonoBehaviour {
 	/// <summary>
 	/// Receives a float from iTween and stores it as whole seconds.
 	/// </summary>
-	void TimeIncrementerSeconds (int NewSeconds) {
+	void TimeIncrementerSeconds (float NewSeconds) {
 
-		ChangingSeconds = NewSeconds;
+		ChangingSeconds = (int)NewSeconds;
 
 		finalTime.text = System.String.Format("{0:00}:{1:00}",ChangingMinutes,ChangingSeconds);
 

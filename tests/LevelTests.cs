@@ -71,6 +71,7 @@ public class LevelTests
 			"show", "wait 4", "show", "prefs"]);
 		var shows = output.Split("\nscene ");
 		Assert.True(Shown(shows[1], "lvlcomplete") && Shown(shows[1], "PlayerCar"));
+		Assert.Contains("label finalTime: 00:01", shows[1]);
 		var show = shows[2];
 		Assert.Contains("label finalTime: 01:15", show);
 		Assert.False(Shown(show, "PlayerCar"));
