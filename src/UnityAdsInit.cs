@@ -5,18 +5,8 @@ public class UnityAdsInit : MonoBehaviour
 {
     public string gameId;
 
-    /// <summary>
-    /// Initialize is called once before these checks, so the checks below see the state after that
-    /// call.
-    /// </summary>
     void Start()
     {
-        if (Advertisement.isSupported)
-        {
-            Advertisement.Initialize(gameId);
-        }
-
-        // An empty gameId is only logged here; the call above has already been made with it.
         if (string.IsNullOrEmpty(gameId))
         {
             Debug.LogError("Failed to initialize Unity Ads. Game ID is null or empty.");

@@ -129,7 +129,7 @@ public class MenuTests
 	[Fact]
 	public void UnityAdsStartWithTheGameId()
 	{
-		Assert.Contains("Unity Ads is already initialized.", Play());
+		Assert.Contains("Unity Ads is already initialized.", Play("onClickPlay", "onClickHome"));
 		Assert.Contains("Error: Failed to initialize Unity Ads. Game ID is null or empty.", Run(Path.GetTempFileName(), ""));
 	}
 
