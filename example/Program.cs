@@ -64,7 +64,7 @@ static class Program
 				break;
 			case "touch":
 				var target = GameObject.Find(arg ?? "")?.GetComponent<Collider>();
-				if (target == null || playerCar == null || !playerCar.activeSelf)
+				if (target == null || !target.enabled || playerCar == null || !playerCar.activeSelf)
 					Console.WriteLine("the car can't touch " + arg);
 				else
 				{

@@ -290,7 +290,8 @@ public class GamePlay : MonoBehaviour {
 			Soundmanager.Static.onCollectStar();
 			stars = stars+1;
 			// The regular star object is sent toward the HUD location over 100 seconds and stays
-			// active; its collider could fire again if re-entered.
+			// active; its collider is switched off so that it counts once.
+			colt.enabled = false;
 			iTween.MoveTo(star1,movestarlocation.transform.position,100);
 			
 		}
@@ -299,6 +300,7 @@ public class GamePlay : MonoBehaviour {
 
 			Soundmanager.Static.onCollectStar();
 			stars = stars+1;
+			colt.enabled = false;
 			iTween.MoveTo(star2,movestarlocation.transform.position,100);
 			
 		}
@@ -307,6 +309,7 @@ public class GamePlay : MonoBehaviour {
 
 			Soundmanager.Static.onCollectStar();
 			stars = stars+1;
+			colt.enabled = false;
 			iTween.MoveTo(star3,movestarlocation.transform.position,100);
 			
 		}
