@@ -350,12 +350,12 @@ public class GamePlay : MonoBehaviour {
 			iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", EndMinutes, "time", 1f, "onupdate", "TimeIncrementerMinutes","oncomplete","DisablePlayer"));
 			iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", EndSeconds, "time", 1f, "onupdate", "TimeIncrementerSeconds","oncomplete","DisablePlayer"));
 		
-			// Level5 has no branch here, so finishing it saves no time, unlock or stars.
+			// Level5 has no branch here: it is the race, and Racelevel saves its time, unlock and stars.
 			if (levelName == "Level1") {
 				
 				PlayerPrefs.SetString ("Level1Time", timeFormat);
 				// Finishing level N unlocks N+1. Level4 and Level6 write "5unlocked" and
-				// "7unlocked"; nothing here writes "6unlocked".
+				// "7unlocked"; Racelevel writes "6unlocked" when the race is won.
 				PlayerPrefs.SetInt ("2unlocked",1);
 				// Whole seconds times 1000 give milliseconds. Example: timer 75.9 becomes 75 and
 				// posts 75000.
