@@ -194,7 +194,7 @@ public class Racelevel : MonoBehaviour {
 		        // Example: timer 125.4 gives minutes 2 and seconds 5, shown as "02:05".
 		        float minutes = Mathf.Floor (timer / 60);
 		        float seconds = Mathf.Floor (timer % 60);
-		        timeFormat = string.Format ("{0:00}" + ":" + "{1:00}", minutes, seconds);
+		        timeFormat = string.Format ("{0:00}:{1:00}", minutes, seconds);
 
 		        noteTime.text = timeFormat;
 
