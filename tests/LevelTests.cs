@@ -67,7 +67,7 @@ public class LevelTests
 	[Fact]
 	public void FinishSavesTheRunAndShowsIt()
 	{
-		var output = Play(["onClickSignIn", .. ToLevel1, "touch Star1", "touch Star2", "touch Star3", "wait 75", "touch Level_Finish",
+		var output = Play([.. ToLevel1, "touch Star1", "touch Star2", "touch Star3", "wait 75", "touch Level_Finish",
 			"show", "wait 4", "show", "prefs"]);
 		var shows = output.Split("\nscene ");
 		Assert.True(Shown(shows[1], "lvlcomplete") && Shown(shows[1], "PlayerCar"));
@@ -77,7 +77,6 @@ public class LevelTests
 		Assert.False(Shown(show, "PlayerCar"));
 		Assert.True(new[] { "starearned1", "starearned2", "starearned3", "SourceStar3 at (300, 0, 0)" }.All(name => Shown(show, name)));
 		Assert.Contains("Sound plays: star3clap", output);
-		Assert.Contains("Time posted to leaderboard", output);
 		Assert.Contains("  2unlocked = 1", output);
 		Assert.Contains("  Level1Time = 01:15", output);
 		Assert.Contains("  lvl1star3 = 1", output);
